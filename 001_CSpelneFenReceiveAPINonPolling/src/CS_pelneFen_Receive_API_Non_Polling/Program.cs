@@ -1,0 +1,20 @@
+using System;
+using System.Windows.Forms;
+
+namespace CS_pelneFen_Receive_API_Non_Polling
+{
+    static class Program
+    {
+       
+        /// <summary>
+        /// Windows Forms needs a single-threaded apartment on the UI thread.
+        /// </summary>
+        [STAThread]
+        static void Main()
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            Application.Run(new MainForm());
+        }
+    }
+}
