@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using CS_pelneFen_Tester;
 
 namespace CS_pelneFen_Receive_API_Non_Polling
 {
@@ -190,6 +191,7 @@ namespace CS_pelneFen_Receive_API_Non_Polling
         private void Clear_button_Click(object sender, EventArgs e)
         {
             ClearSMSlog();
+            NumberOfMessages = 0; // ClearSMSlog leaves 1 for the wrap in AddtoSMSlog
             ClearTable();
         }
 
