@@ -1372,6 +1372,7 @@ namespace CS_pelneFen_Tester
 				{
 					iSMSmessage nMsg = new iSMSmessage();					
 					nMsg = doParseMsg.GetParsedSMS(i);
+					Recv_Count++;
 					
 					// NewEntry stays empty when logging is off. The receive-fail entry appends "no
 					// match found" to this same line.
@@ -1747,9 +1748,9 @@ namespace CS_pelneFen_Tester
 			// add specific macros
 			Send_SMSText = Send_SMSText.Replace("[count]", Test_Index_Count.ToString()); 
 			
-			// For HTTP sends in ASCII or Extended ASCII, enc_message replaces Send_SMSText with
-			// its URL-encoded form. That form is what gets logged and stored in the unmatched
-			// buffer. The request itself carries the returned value.
+			// For HTTP sends in ASCII or Extended ASCII, enc_message returns the URL-encoded
+			// form, which the request carries. Send_SMSText keeps the text as typed for the logs
+			// and the unmatched buffer.
 			string enc_to_send = enc_message(Send_SMSText);
 			
 			if(Send_isHTTP)
@@ -1951,8 +1952,7 @@ namespace CS_pelneFen_Tester
 			{
 				if(Send_Enc_combobox.SelectedIndex != 2)
 				{
-					Send_SMSText = enc_smsText.Replace(" ", "%20");
-					Send_SMSText = HttpUtility.UrlEncode(enc_smsText, System.Text.Encoding.GetEncoding("ISO-8859-1"));
+					enc_smsText = HttpUtility.UrlEncode(enc_smsText, System.Text.Encoding.GetEncoding("ISO-8859-1"));
 				}
 			}
 			return enc_smsText;
