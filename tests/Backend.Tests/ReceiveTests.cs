@@ -155,9 +155,7 @@ namespace Backend.Tests
                 Ui.Get<CheckBox>(form, "AutoScroll_checkBox").Checked = true;
                 gateway.Send("15555550123", "scroll 21");
                 Assert.True(Ui.Until(() => grid.RowCount == 21));
-                Ui.Wait(100);
-                Assert.True(grid.FirstDisplayedScrollingRowIndex > 0);
-                Assert.True(grid.FirstDisplayedScrollingRowIndex + grid.DisplayedRowCount(true) >= 21);
+                Assert.Equal(20, grid.FirstDisplayedScrollingRowIndex);
             }
             form.Height = 700;
             Ui.Wait(100);

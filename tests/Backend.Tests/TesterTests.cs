@@ -89,6 +89,7 @@ namespace Backend.Tests
                 gateway.Send("15555550999", "stranger");
                 Assert.True(Ui.Until(() => Count(form, "Test_RecvFail_textBox") == 1 && Count(form, "Test_Recv_textBox") == 2));
                 Assert.Equal(new[] { "over tcp 1", "stranger" }, Received(form));
+                Assert.Equal(1, Ui.Get<DataGridView>(form, "Messages_dataGridView").FirstDisplayedScrollingRowIndex);
 
                 Ui.ClickRow(form, 1);
                 Assert.Contains("<Message>stranger</Message>", Ui.Get<RichTextBox>(form, "Recv_ShowRawMsg_richTextBox").Text);
