@@ -1,5 +1,6 @@
 using System.IO;
 using System.Net;
+using System.Net.Sockets;
 using System.Windows.Forms;
 using Xunit;
 using Receive = CS_pelneFen_Receive_API_Non_Polling.MainForm;
@@ -118,9 +119,17 @@ namespace Backend.Tests
             Assert.True(Ui.Get<TextBox>(form, "Port_textBox").Enabled);
             Assert.False(Ui.Get<Button>(form, "Stop_button").Enabled);
 
+            // A port in use is reported on the console; Stop and a later Start still work.
             int port = Ui.FreePort();
-            Ui.Type(form, "Domain_textBox", "127.0.0.1");
+            TcpListener busy = new TcpListener(IPAddress.Loopback, port);
+            busy.Start();
+            Ui.Get<ComboBox>(form, "Protocol_comboBox").SelectedItem = "TCP";
             Ui.Type(form, "Port_textBox", port.ToString());
+            Ui.Click(form, "Start_button");
+            Ui.Click(form, "Stop_button");
+            busy.Stop();
+            Ui.Get<ComboBox>(form, "Protocol_comboBox").SelectedItem = "HTTP";
+            Ui.Type(form, "Domain_textBox", "127.0.0.1");
             Ui.Click(form, "Start_button");
             WebClient client = new WebClient();
             string url = "http://127.0.0.1:" + port + "/";
