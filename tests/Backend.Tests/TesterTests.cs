@@ -108,7 +108,8 @@ namespace Backend.Tests
                 Tester form = Fill(gateway, false, false, recvPort, "plain text 1");
                 Ui.Get<CheckBox>(form, "Send_InsertIndex_checkBox").Checked = false;
                 Ui.Click(form, "Test_Start_button");
-                var sends = new[] { new { Enc = 1, Tcp = false, Text = "café 2" }, new { Enc = 2, Tcp = false, Text = "Unicode über 3" }, new { Enc = 1, Tcp = true, Text = "crème tcp 4" } };
+                // "café 2" goes twice, both copies in flight at once: each that comes back matches one.
+                var sends = new[] { new { Enc = 1, Tcp = false, Text = "café 2" }, new { Enc = 1, Tcp = false, Text = "café 2" }, new { Enc = 2, Tcp = false, Text = "Unicode über 3" }, new { Enc = 1, Tcp = true, Text = "crème tcp 4" } };
                 foreach (var send in sends)
                 {
                     // Interval 0 sends once and pauses; Resume Send sends the next.
@@ -120,9 +121,10 @@ namespace Backend.Tests
                 }
                 Assert.Contains("text=caf%e9+2", Status(form));
                 Assert.Contains("text=55;6E;69;63;6F;64;65;20;FC;62;65;72;20;33", Status(form));
-                Assert.True(Ui.Until(() => Count(form, "Test_Matched_textBox") == 4));
-                Assert.Equal(new[] { "plain text 1", "café 2", "Unicode über 3", "crème tcp 4" }, Received(form));
+                Assert.True(Ui.Until(() => Count(form, "Test_Matched_textBox") == 5));
+                Assert.Equal(new[] { "plain text 1", "café 2", "café 2", "Unicode über 3", "crème tcp 4" }, Received(form));
                 Assert.Equal(0, Count(form, "Test_RecvFail_textBox"));
+                Assert.Equal(0, Count(form, "Test_Unmatched_textBox"));
                 form.Close();
             }
         }
@@ -148,6 +150,10 @@ namespace Backend.Tests
                 Ui.Click(form, "Test_RecvPause_button");
                 Assert.True(Ui.PortFree(recvPort));
                 Assert.Equal("Resume Recv", Ui.Get<Button>(form, "Test_RecvPause_button").Text);
+                // A bad port leaves the receive paused, so one click on Resume Recv takes the next.
+                Ui.Type(form, "Recv_Port_textBox", "90x");
+                Assert.Equal("Invalid Port Value", Ui.ClickForMessageBox(form, "Test_RecvPause_button"));
+                Ui.Type(form, "Recv_Port_textBox", recvPort.ToString());
                 Ui.Click(form, "Test_RecvPause_button");
                 Assert.False(Ui.PortFree(recvPort));
 
@@ -219,6 +225,8 @@ namespace Backend.Tests
                     string good = Ui.Get<Control>(form, bad.Box).Text;
                     Ui.Type(form, bad.Box, bad.Value);
                     Ui.Click(form, "Test_Start_button");
+                    // On the first Start of a new window, one send-timer tick (5 s) goes by too.
+                    if (bad == cases[0]) Ui.Wait(5500);
                     Assert.Equal(bad.Says, Status(form));
                     Ui.Click(form, "Test_Start_button");
                     Ui.Type(form, bad.Box, good);

@@ -1200,7 +1200,6 @@ namespace CS_pelneFen_Tester
 			// 
 			// send_timer
 			// 
-			this.send_timer.Enabled = true;
 			this.send_timer.Interval = 5000;
 			this.send_timer.Tick += new System.EventHandler(this.send_timer_Tick);
 			// 
@@ -1411,9 +1410,8 @@ namespace CS_pelneFen_Tester
 					int InsertedIndex = Send_Unmatched_Buffer.IndexOf(MsgHeader + nMsg.Message + MsgFooter);
 					if(InsertedIndex > -1)
 					{
-						// Replace removes every copy of this wrapped text from the buffer, while
-						// the counters move by one.
-						Send_Unmatched_Buffer = Send_Unmatched_Buffer.Replace(MsgHeader + nMsg.Message + MsgFooter, "");
+						// Only the copy found is removed, so each copy sent again matches once.
+						Send_Unmatched_Buffer = Send_Unmatched_Buffer.Remove(InsertedIndex, (MsgHeader + nMsg.Message + MsgFooter).Length);
 						Send_Unmatched_Count--;
 						Recv_Matched_Count++;
 					}
@@ -1830,8 +1828,7 @@ namespace CS_pelneFen_Tester
 			{
 				return;
 			}
-			// send_timer is enabled from the designer, so ticks arrive all the time but do nothing
-			// unless a test runs unpaused.
+			// Only Send_doResume enables send_timer, once every send field has passed its check.
 			if(send_paused)
 			{
 				return;
@@ -2034,7 +2031,6 @@ namespace CS_pelneFen_Tester
 		
 		private void Recv_doResume()
 		{
-			recv_paused = false;
 			if((string)Recv_Protocol_comboBox.SelectedItem == "HTTP")
 			{
 				Recv_isHTTP = true;
@@ -2053,6 +2049,7 @@ namespace CS_pelneFen_Tester
 				MessageBox.Show("Invalid Port Value");
 				return;
 			}
+			recv_paused = false;
 			Recv_Domain = Recv_Domain_textBox.Text;
 			Recv_Port_textBox.Enabled = false;
 			Recv_Protocol_comboBox.Enabled = false;

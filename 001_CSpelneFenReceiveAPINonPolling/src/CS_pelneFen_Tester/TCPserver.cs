@@ -33,10 +33,7 @@ namespace CS_pelneFen_Tester
             CloseServer();
             try
             {
-                // All addresses, unless PELNEFEN_TCP_LISTEN names one (the README's tries and the
-                // tests use 127.0.0.1).
-                string address = Environment.GetEnvironmentVariable("PELNEFEN_TCP_LISTEN");
-                TcpListener listener = new TcpListener(string.IsNullOrEmpty(address) ? IPAddress.Any : IPAddress.Parse(address), port);
+                TcpListener listener = new TcpListener(IPAddress.Any, port);
                 listener.Start();
                 theListener = listener;
                 Thread listenThread = new Thread(() => Listen(listener));
