@@ -89,11 +89,9 @@ namespace CS_pelneFen_Tester
         private void ViewLog_Form_Resize(object sender, EventArgs e)
         {
         try {
-        // Sizes come from ActiveForm, the focused form of the application, so the box grows with
-        // this window only while it is the active one. Example: a 710 by 646 window gives a 680 by
-        // 566 box.
-        Log_richTextBox.Width = ActiveForm.Width - 30;
-        Log_richTextBox.Height = ActiveForm.Height -80;
+        // The box grows with this window. Example: a 710 by 646 window gives a 680 by 566 box.
+        Log_richTextBox.Width = this.Width - 30;
+        Log_richTextBox.Height = this.Height -80;
 
         // Both buttons sit 20 pixels below the box's height, one row under its bottom edge.
         Log_Close_button.Top = Log_richTextBox.Height + 20;

@@ -80,6 +80,11 @@ namespace Backend.Tests
             using (Gateway gateway = new Gateway("tcp://127.0.0.1:" + recvPort))
             {
                 Tester form = Fill(gateway, true, true, recvPort, "over tcp ");
+                Ui.Type(form, "Send_Port_textBox", "20x");
+                Ui.Click(form, "Test_Start_button");
+                Assert.Equal("Please enter a Port number", Status(form));
+                Ui.Click(form, "Test_Start_button");
+                Ui.Type(form, "Send_Port_textBox", gateway.TcpPort.ToString());
                 Ui.Click(form, "Test_Start_button");
                 Assert.Contains("Message sent to pelneFen:\n/sendmsg?user=admin&passwd=secret&cat=1&enc=0&priority=2&to=\"15555550123\"&text=over tcp 1", Status(form));
                 Assert.Contains("SMS ID=1", Status(form));
@@ -196,6 +201,9 @@ namespace Backend.Tests
                 Ui.Type(form, "QJobs_priority_textbox", "");
                 Ui.Click(form, "Tools_QJobs_Query_button");
                 Assert.EndsWith("Query Jobs:\n/queryjobs?user=admin&passwd=secret&priority=0\r\n\n\npelneFen Query Jobs Response: Jobs: 1\r\n", Status(form));
+                Ui.Type(form, "Send_Port_textBox", "20x");
+                Ui.Click(form, "Tools_QJobs_Query_button");
+                Assert.EndsWith("Please enter a Port number", Status(form));
                 Ui.Type(form, "Send_Password_textBox", "");
                 Ui.Click(form, "Tools_QJobs_Query_button");
                 Assert.EndsWith("Please enter a Password", Status(form));
@@ -219,6 +227,8 @@ namespace Backend.Tests
                     new { Box = "Send_To_textBox", Value = "155555", Says = "Please enter a To phone number or group" },
                     new { Box = "Send_Message_richTextBox", Value = "", Says = "Please enter a message" },
                     new { Box = "Send_Interval_textBox", Value = "ten", Says = "Please enter a valid resend timer value in whole seconds)." },
+                    new { Box = "Send_Priority_textbox", Value = "high", Says = "Please enter a valid Priority" },
+                    new { Box = "Send_Modem_textBox", Value = "one", Says = "Please enter a valid Modem" },
                 };
                 foreach (var bad in cases)
                 {

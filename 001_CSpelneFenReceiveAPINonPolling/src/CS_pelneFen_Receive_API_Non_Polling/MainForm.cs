@@ -92,7 +92,8 @@ namespace CS_pelneFen_Receive_API_Non_Polling
                     iSMSmessage parsedMsg = new iSMSmessage();
                     parsedMsg = doParseMsg.GetParsedSMS(ms);
                     
-                    if (parsedMsg.Error == false) AddtoSMSlog(parsedMsg);
+                    // The lock keeps the timer's redraw and Clear from reading a half-added message.
+                    if (parsedMsg.Error == false) lock (SMSlog) AddtoSMSlog(parsedMsg);
                 }
                 update_table = true;  // now to display/update message table
             }
@@ -190,8 +191,11 @@ namespace CS_pelneFen_Receive_API_Non_Polling
 
         private void Clear_button_Click(object sender, EventArgs e)
         {
-            ClearSMSlog();
-            NumberOfMessages = 0; // ClearSMSlog leaves 1 for the wrap in AddtoSMSlog
+            lock (SMSlog)
+            {
+                ClearSMSlog();
+                NumberOfMessages = 0; // ClearSMSlog leaves 1 for the wrap in AddtoSMSlog
+            }
             ClearTable();
         }
 
@@ -285,10 +289,13 @@ namespace CS_pelneFen_Receive_API_Non_Polling
 
         private void timer1_Tick(object sender, EventArgs e)
         {
-            // Clearing the flag after the redraw rebuilds the table at most once per 1000 ms tick,
-            // however many deliveries arrived.
-            if (update_table) Update_SMSTable();
-            update_table = false;
+            // The table is rebuilt at most once per 1000 ms tick, however many deliveries arrived.
+            // The flag is cleared before the redraw, so a delivery during it shows on the next tick.
+            if (update_table)
+            {
+                update_table = false;
+                lock (SMSlog) Update_SMSTable();
+            }
         }
 
         private void MainForm_Resize(object sender, EventArgs e)

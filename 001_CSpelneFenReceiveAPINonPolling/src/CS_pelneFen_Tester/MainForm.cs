@@ -147,6 +147,11 @@ namespace CS_pelneFen_Tester
 		private int Recv_Table_NumberOfMessages = 0;
 		private bool Recv_Update_Table = true;
 		/// <summary>
+		/// Taken by the server thread's handler and the UI thread around the log slots, the
+		/// unmatched buffer and its count.
+		/// </summary>
+		private object Recv_Lock = new object();
+		/// <summary>
 		/// Indexes 1 to 50 hold received messages, filled by Addto_Recv_SMS_Log. Table row r shows
 		/// slot r+1.
 		/// </summary>
@@ -1404,28 +1409,31 @@ namespace CS_pelneFen_Tester
 					// matching below.
 					if(nMsg.Error == false)
 					{	
-						Addto_Recv_SMS_Log(nMsg);
+						lock(Recv_Lock) Addto_Recv_SMS_Log(nMsg);
 					}
 					// see if we have a match
-					int InsertedIndex = Send_Unmatched_Buffer.IndexOf(MsgHeader + nMsg.Message + MsgFooter);
-					if(InsertedIndex > -1)
+					lock(Recv_Lock)
 					{
-						// Only the copy found is removed, so each copy sent again matches once.
-						Send_Unmatched_Buffer = Send_Unmatched_Buffer.Remove(InsertedIndex, (MsgHeader + nMsg.Message + MsgFooter).Length);
-						Send_Unmatched_Count--;
-						Recv_Matched_Count++;
-					}
-					else
-					{  //log fail
-						// A received text not found in the buffer counts as a receive failure.
-						// This includes texts whose wrapped copy was already removed or cleared.
-						Recv_Fail_Count++;
-						if(logs_enable)
+						int InsertedIndex = Send_Unmatched_Buffer.IndexOf(MsgHeader + nMsg.Message + MsgFooter);
+						if(InsertedIndex > -1)
 						{
-							if(logs_recvfail_name.Length > 0)
+							// Only the copy found is removed, so each copy sent again matches once.
+							Send_Unmatched_Buffer = Send_Unmatched_Buffer.Remove(InsertedIndex, (MsgHeader + nMsg.Message + MsgFooter).Length);
+							Send_Unmatched_Count--;
+							Recv_Matched_Count++;
+						}
+						else
+						{  //log fail
+							// A received text not found in the buffer counts as a receive failure.
+							// This includes texts whose wrapped copy was already removed or cleared.
+							Recv_Fail_Count++;
+							if(logs_enable)
 							{
-								NewEntry = NewEntry + Delim + "no match found";
-								Logger(logs_recvfail_name, NewEntry);
+								if(logs_recvfail_name.Length > 0)
+								{
+									NewEntry = NewEntry + Delim + "no match found";
+									Logger(logs_recvfail_name, NewEntry);
+								}
 							}
 						}
 					}
@@ -1567,13 +1575,13 @@ namespace CS_pelneFen_Tester
 		
 		void Recv_Timer_Tick(object sender, System.EventArgs e)
 		{
+			// The flag is cleared before the redraw, so a delivery during it shows on the next tick.
+			// The counters are refreshed every second whether or not the table changed.
 			if(Recv_Update_Table == true)
 			{
-				Update_SMSTable();
+				Recv_Update_Table = false;
+				lock(Recv_Lock) Update_SMSTable();
 			}
-			// The flag is cleared after each tick, while the counters are refreshed every second
-			// whether or not the table changed.
-			Recv_Update_Table = false;
 			Test_Update_Logs();
 		}
 		
@@ -1816,8 +1824,11 @@ namespace CS_pelneFen_Tester
 				Send_LastMsgID = newSMS_ID_or_Error.ToString();
 				// Only successful sends enter the unmatched buffer. Each received match takes one
 				// wrapped copy back out and decrements this count.
-				Send_Unmatched_Count++;
-				Send_Unmatched_Buffer = Send_Unmatched_Buffer + MsgHeader + Send_SMSText + MsgFooter;
+				lock(Recv_Lock)
+				{
+					Send_Unmatched_Count++;
+					Send_Unmatched_Buffer = Send_Unmatched_Buffer + MsgHeader + Send_SMSText + MsgFooter;
+				}
 			}
 			Test_Update_Logs();	
 		}
@@ -1906,7 +1917,15 @@ namespace CS_pelneFen_Tester
 				Send_tcpIPAddress = IpAddress;
 				// Port was prefixed with ":" above, so the raw box text is read again for the
 				// number.
-				Send_tcpPort = Convert.ToInt32((Port = Send_Port_textBox.Text) , 10);
+				try
+				{
+					Send_tcpPort = Convert.ToInt32((Port = Send_Port_textBox.Text) , 10);
+				}
+				catch
+				{
+					Send_Status_richTextBox.AppendText("Please enter a Port number");
+					return;
+				}
 			} //last set of parameters
 			string responseString;
 			if(Send_isHTTP)
@@ -2134,12 +2153,29 @@ namespace CS_pelneFen_Tester
 			
 			if(Send_Priority_textbox.Text.Length>0)
 			{
-				Send_Priority = Convert.ToInt32(Send_Priority_textbox.Text, 10);
+				try
+				{
+					Send_Priority = Convert.ToInt32(Send_Priority_textbox.Text, 10);
+				}
+				catch
+				{
+					Send_Status_richTextBox.Text = "Please enter a valid Priority";
+					return;
+				}
 				message = message + "&priority=" + Send_Priority.ToString();
 			}
 			if(Send_Modem_textBox.Text.Length>0)
 			{
-				int checkmodem = Convert.ToInt32(Send_Modem_textBox.Text, 10);
+				int checkmodem;
+				try
+				{
+					checkmodem = Convert.ToInt32(Send_Modem_textBox.Text, 10);
+				}
+				catch
+				{
+					Send_Status_richTextBox.Text = "Please enter a valid Modem";
+					return;
+				}
 				// Only modems 1 to 8 are added. Other numbers leave the parameter out and keep the
 				// previous Send_Modem.
 				if(checkmodem > 0 && checkmodem <= 8)
@@ -2189,7 +2225,15 @@ namespace CS_pelneFen_Tester
 				// terminator.
 				Send_Request_String = message;
 				Send_tcpIPAddress = Send_IPAddress;
-				Send_tcpPort = Convert.ToInt32(Send_Port, 10);
+				try
+				{
+					Send_tcpPort = Convert.ToInt32(Send_Port, 10);
+				}
+				catch
+				{
+					Send_Status_richTextBox.Text = "Please enter a Port number";
+					return;
+				}
 			}
 			try
 			{
@@ -2241,7 +2285,7 @@ namespace CS_pelneFen_Tester
 		
 		void Recv_ClearTable_button_Click(object sender, System.EventArgs e)
 		{
-			Clear_Recv_SMS_Log();
+			lock(Recv_Lock) Clear_Recv_SMS_Log();
 			ClearTable();
 		}
 
@@ -2264,7 +2308,7 @@ namespace CS_pelneFen_Tester
 		{
 			// The unmatched count is kept. Texts cleared here later count as receive failures when
 			// they arrive.
-			Send_Unmatched_Buffer = "";
+			lock(Recv_Lock) Send_Unmatched_Buffer = "";
 		}		
 
 		void unmatched_log_timer_Tick(object sender, System.EventArgs e)

@@ -16,8 +16,8 @@ namespace CS_pelneFen_Tester
 
         private void ViewLog_Form_Resize(object sender, EventArgs e)
         {
-            Log_richTextBox.Width = Form.ActiveForm.Width - 30;
-            Log_richTextBox.Height = Form.ActiveForm.Height - 80;
+            Log_richTextBox.Width = this.Width - 30;
+            Log_richTextBox.Height = this.Height - 80;
 
             // The box starts at y 12, so Height + 20 leaves an 8-pixel gap. For example, a height
             // of 562 puts the buttons at 582.
