@@ -79,7 +79,7 @@ namespace CS_pelneFen_Tester
 		private System.Windows.Forms.Label label11;
 		private System.Windows.Forms.Button Test_Reset_button;
 		private System.Windows.Forms.Label Logs_View_label;
-		private System.Windows.Forms.Button button1;
+		private System.Windows.Forms.Button Test_ResetIndex_button;
 		private System.Windows.Forms.Button Logs_RecvFail_button;
 		private System.Windows.Forms.Button Logs_RecvMsgs_button;
 		private System.Windows.Forms.Button Logs_RecvLive_button;
@@ -272,7 +272,7 @@ namespace CS_pelneFen_Tester
 			this.Test_RecvFail_textBox = new System.Windows.Forms.TextBox();
 			this.label12 = new System.Windows.Forms.Label();
 			this.Test_SendPause_button = new System.Windows.Forms.Button();
-			this.button1 = new System.Windows.Forms.Button();
+			this.Test_ResetIndex_button = new System.Windows.Forms.Button();
 			this.Test_Reset_button = new System.Windows.Forms.Button();
 			this.Test_Recv_textBox = new System.Windows.Forms.TextBox();
 			this.label11 = new System.Windows.Forms.Label();
@@ -925,7 +925,7 @@ namespace CS_pelneFen_Tester
 			this.groupBox2.Controls.Add(this.Test_RecvFail_textBox);
 			this.groupBox2.Controls.Add(this.label12);
 			this.groupBox2.Controls.Add(this.Test_SendPause_button);
-			this.groupBox2.Controls.Add(this.button1);
+			this.groupBox2.Controls.Add(this.Test_ResetIndex_button);
 			this.groupBox2.Controls.Add(this.Test_Reset_button);
 			this.groupBox2.Controls.Add(this.Test_Recv_textBox);
 			this.groupBox2.Controls.Add(this.label11);
@@ -999,15 +999,15 @@ namespace CS_pelneFen_Tester
 			this.Test_SendPause_button.UseVisualStyleBackColor = true;
 			this.Test_SendPause_button.Click += new System.EventHandler(this.Test_SendPause_button_Click);
 			// 
-			// button1
+			// Test_ResetIndex_button
 			// 
-			this.button1.Location = new System.Drawing.Point(143, 214);
-			this.button1.Name = "button1";
-			this.button1.Size = new System.Drawing.Size(112, 20);
-			this.button1.TabIndex = 36;
-			this.button1.Text = "Reset Test Index";
-			this.button1.UseVisualStyleBackColor = true;
-			this.button1.Click += new System.EventHandler(this.button1_Click);
+			this.Test_ResetIndex_button.Location = new System.Drawing.Point(143, 214);
+			this.Test_ResetIndex_button.Name = "Test_ResetIndex_button";
+			this.Test_ResetIndex_button.Size = new System.Drawing.Size(112, 20);
+			this.Test_ResetIndex_button.TabIndex = 36;
+			this.Test_ResetIndex_button.Text = "Reset Test Index";
+			this.Test_ResetIndex_button.UseVisualStyleBackColor = true;
+			this.Test_ResetIndex_button.Click += new System.EventHandler(this.Test_ResetIndex_button_Click);
 			// 
 			// Test_Reset_button
 			// 
@@ -1993,7 +1993,7 @@ namespace CS_pelneFen_Tester
 			Send_Unmatched_Count = 0;
 		}
 		
-		void button1_Click(object sender, System.EventArgs e)
+		void Test_ResetIndex_button_Click(object sender, System.EventArgs e)
 		{
 			Test_Index_Count = 0;
 		}

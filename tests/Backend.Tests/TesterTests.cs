@@ -173,7 +173,7 @@ namespace Backend.Tests
                 Assert.Equal(sent.ToString(), Ui.Get<TextBox>(form, "Send_MsgID_textBox").Text);
                 Ui.Click(form, "Test_Reset_button");
                 Assert.True(Ui.Until(() => Count(form, "Test_SentPass_textBox") == 0 && Count(form, "Test_Cycle_textBox") == 0));
-                Ui.Click(form, "button1");
+                Ui.Click(form, "Test_ResetIndex_button");
                 Ui.Type(form, "Send_Interval_textBox", "0");
                 Ui.Type(form, "Recv_Port_textBox", "90x");
                 Assert.Equal("Invalid Port Value", Ui.ClickForMessageBox(form, "Test_Start_button"));
