@@ -89,8 +89,7 @@ namespace CS_pelneFen_Receive_API_Non_Polling
                 // Parsed messages are numbered from 1. Those flagged with Error are dropped.
                 for (int ms = 1; ms <= NumberOfParsedMsgs; ms++)
                 {
-                    iSMSmessage parsedMsg = new iSMSmessage();
-                    parsedMsg = doParseMsg.GetParsedSMS(ms);
+                    iSMSmessage parsedMsg = doParseMsg.GetParsedSMS(ms);
                     
                     // The lock keeps the timer's redraw and Clear from reading a half-added message.
                     if (parsedMsg.Error == false) lock (SMSlog) AddtoSMSlog(parsedMsg);

@@ -1374,8 +1374,7 @@ namespace CS_pelneFen_Tester
 				// GetParsedSMS is indexed from 1 to the returned count.
 				for(int i=1; i<=iParsedMessages; i++)
 				{
-					iSMSmessage nMsg = new iSMSmessage();					
-					nMsg = doParseMsg.GetParsedSMS(i);
+					iSMSmessage nMsg = doParseMsg.GetParsedSMS(i);
 					Recv_Count++;
 					
 					// NewEntry stays empty when logging is off. The receive-fail entry appends "no
@@ -1394,12 +1393,12 @@ namespace CS_pelneFen_Tester
 							NewEntry = NewEntry + "TCP";
 						}
 						NewEntry = NewEntry + Delim + nMsg.MessageIndex.ToString() + Delim;
-						NewEntry = NewEntry + nMsg.ModemInfo.ToString() + Delim;
-						NewEntry = NewEntry + nMsg.SenderNumber.ToString() + Delim;
-						NewEntry = NewEntry + nMsg.Time.ToString() + Delim;
-						NewEntry = NewEntry + nMsg.Date.ToString() + Delim;
-						NewEntry = NewEntry + nMsg.EncodingFlag.ToString() + Delim;
-						NewEntry = NewEntry + MsgHeader + nMsg.Message.ToString() + MsgFooter;
+						NewEntry = NewEntry + nMsg.ModemInfo + Delim;
+						NewEntry = NewEntry + nMsg.SenderNumber + Delim;
+						NewEntry = NewEntry + nMsg.Time + Delim;
+						NewEntry = NewEntry + nMsg.Date + Delim;
+						NewEntry = NewEntry + nMsg.EncodingFlag + Delim;
+						NewEntry = NewEntry + MsgHeader + nMsg.Message + MsgFooter;
 						if(logs_recvmsg_name.Length > 0)
 						{
 							Logger(logs_recvmsg_name, NewEntry);
@@ -1678,7 +1677,7 @@ namespace CS_pelneFen_Tester
 		void Update_Send_Dialogs()
 		{
 			Send_IPAddress_textBox.Text = Send_IPAddress;
-			Send_Port_textBox.Text = Send_Port.ToString();
+			Send_Port_textBox.Text = Send_Port;
 			Send_Username_textBox.Text = Send_Username;
 			Send_Password_textBox.Text = Send_Password;
 			if(Send_isHTTP)
@@ -1919,7 +1918,7 @@ namespace CS_pelneFen_Tester
 				// number.
 				try
 				{
-					Send_tcpPort = Convert.ToInt32((Port = Send_Port_textBox.Text) , 10);
+					Send_tcpPort = Convert.ToInt32(Send_Port_textBox.Text, 10);
 				}
 				catch
 				{
